@@ -1,0 +1,7 @@
+namespace ErrorReporter
+{
+    public class GeneralInfo
+    {
+        public InfoCollection Info { get; } = new InfoCollection();
+    }
+}
