@@ -16,12 +16,12 @@ namespace ErrorReporter.ReportWindow
     {
       // Only the screen containing the origin point is measured, so on multi-monitor setups other
       // screens are not captured.
-      var size = Screen.GetBounds(Point.Empty);
-      using (var bitmap = new Bitmap(size.Width, size.Height))
+      var bounds = Screen.GetBounds(Point.Empty);
+      using (var bitmap = new Bitmap(bounds.Width, bounds.Height))
       {
         using (var g = Graphics.FromImage(bitmap))
         {
-          g.CopyFromScreen(Point.Empty, Point.Empty, size.Size);
+          g.CopyFromScreen(Point.Empty, Point.Empty, bounds.Size);
         }
         using (var ms = new MemoryStream())
         {
