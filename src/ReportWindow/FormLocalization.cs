@@ -45,13 +45,13 @@ namespace ErrorReporter.ReportWindow
         /// </summary>
         private static IEnumerable<TControl> GetAllControls<TControl>(Form form) where TControl : System.Windows.Forms.Control
         {
-            var labels = new List<TControl>();
+            var controls = new List<TControl>();
 
             void AddToList(System.Windows.Forms.Control control)
             {
-                if (control is TControl label)
+                if (control is TControl match)
                 {
-                    labels.Add(label);
+                    controls.Add(match);
                     return;
                 }
 
@@ -66,7 +66,7 @@ namespace ErrorReporter.ReportWindow
 
             AddToList(form);
 
-            return labels;
+            return controls;
         }
 
         /// <summary>
